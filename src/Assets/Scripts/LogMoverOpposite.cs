@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class LogMoverOpposite : MonoBehaviour
+{
+
+    public float speedLog = 1.0F;
+    public Transform startMarker1Log;
+    public Transform endMarker1Log;
+    Vector3 startHolder;
+    Vector3 startEnd;
+    private float startTimeLog;
+    private float journeyLength1Log;
+    public bool flipped;
+
+    // Use this for initialization
+    void Start()
+    {
+        flipped = false;
+        startEnd = endMarker1Log.transform.position;
+        startHolder = startMarker1Log.transform.position;
+        // Keep a note of the time the movement started.
+        startTimeLog = Time.time;
+
+        // Calculate the journey length.
+        journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        //Distance moved = time * speed.
+        float distCovered = (Time.time - startTimeLog) * speedLog;
+
+        // Fraction of journey completed = current distance divided by total distance.
+        float fracJourney = distCovered / journeyLength1Log;
+
+
+
+        if (flipped == true)
+        {
+            transform.position = Vector3.Lerp(startMarker1Log.position, endMarker1Log.position, fracJourney);
+        }
+        else
+        {
+            // Set our position as a fraction of the distance between the markers.
+            transform.position = Vector3.Lerp(startMarker1Log.position, endMarker1Log.position, fracJourney);
+        }
+        if (flipped == true)
+        {
+            Vector3 helper = transform.position;
+            if (helper.x >= endMarker1Log.transform.position.x - 0.01)
+            {
+                Debug.Log("reflipped");
+                flipped = false;
+                startTimeLog = Time.time;
+                endMarker1Log.transform.position = startEnd;
+                journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
+            }
+        }
+
+        if (flipped == false)
+        {
+
+            Vector3 helper = transform.position;
+            if (helper.x <= endMarker1Log.transform.position.x + 0.01)
+            {
+                Debug.Log("flipped");
+                flipped = true;
+                startTimeLog = Time.time;
+                endMarker1Log.transform.position = startHolder;
+                journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour {
+
+
+    //Simple rotate script with around a vector 3 axis with a multipler of 90 to increase speed
+    void Update () {
+        transform.Rotate(new Vector3(0, 1, 0) * 90 * Time.deltaTime);
+	}
+}
