@@ -21,10 +21,14 @@ public static class Program
         }
     }
 
-    public static void Open(string level)
+    static Program()
     {
         Application.levels = new[] { "MainMenu", "IntroStory", "Level1", "StoryAfterLevel1", "Level2", "StoryAfterLevel2" };
         Application.buildScene = Build;
+    }
+
+    public static void Open(string level)
+    {
         Application.OpenLevel(level);
     }
 
@@ -108,11 +112,14 @@ public static class Program
                 Console.WriteLine("There is no " + rest + " here.");
                 return;
             }
-            string message = words[0] == "enter" ? "OnTriggerEnter" : words[0] == "hit" ? "OnCollisionEnter" : "OnCollisionExit";
+            bool trigger = words[0] == "enter";
+            string message = trigger ? "OnTriggerEnter" : words[0] == "hit" ? "OnCollisionEnter" : "OnCollisionExit";
+            // each side gets the other as Collider (a trigger) or as Collision
+            object Contact(GameObject with) => trigger ? with.GetComponent<Collider>() : new Collision { gameObject = with };
             contacts = () =>
             {
-                arnie.SendMessage(message, words[0] == "enter" ? other.GetComponent<Collider>() : new Collision { gameObject = other });
-                other.SendMessage(message, words[0] == "enter" ? arnie.GetComponent<Collider>() : new Collision { gameObject = arnie });
+                arnie.SendMessage(message, Contact(other));
+                other.SendMessage(message, Contact(arnie));
             };
         }
         Application.RunFrame(contacts);
