@@ -16,7 +16,11 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            Command(line.Trim());
+            try { Command(line.Trim()); }
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("Cannot read \"" + line + "\": " + e.Message);
+            }
             PrintState();
         }
     }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -168,15 +170,25 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("Log", 12, 11)]
-    [InlineData("LogOpposite", 18, 19)]
-    public void LogsTravelToTheEndThenStartAgain(string log, float halfway, float again)
+    [InlineData("Log", 12, 13, 11)]
+    [InlineData("LogOpposite", 18, 17, 19)]
+    public void LogsTravelToTheEndAndBack(string log, float halfway, float back, float again)
     {
         Program.Open("Level1");
         Play("wait 101");
         Near(new Vector3(halfway, 0, 0), At(log));   // two seconds of four
-        Play("wait 151");
-        Near(new Vector3(again, 0, 0), At(log));     // a second after it started again
+        Play("wait 150");
+        Near(new Vector3(back, 0, 0), At(log));      // a second after it turned at the end
+        Play("wait 200");
+        Near(new Vector3(again, 0, 0), At(log));     // a second after it set off again from the start
+    }
+
+    [Fact]
+    public void TheStartSkipsALineItCannotRead()
+    {
+        Console.SetIn(new StringReader("axis Horizontal\nwait x\npress Spacebar\nclick PLAY\n"));
+        Program.Main();
+        Assert.Equal("IntroStory", Level);
     }
 
     [Fact]

@@ -52,6 +52,7 @@ public class LogMover : MonoBehaviour {
                 flipped = false;
                 startTimeLog = Time.time;
                 endMarker1Log.transform.position = startEnd;
+                startMarker1Log.transform.position = startHolder;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }
@@ -65,6 +66,7 @@ public class LogMover : MonoBehaviour {
                 flipped = true;
                 startTimeLog = Time.time;
                 endMarker1Log.transform.position = startHolder;
+                startMarker1Log.transform.position = startEnd;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }

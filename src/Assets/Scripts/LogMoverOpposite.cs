@@ -54,6 +54,7 @@ public class LogMoverOpposite : MonoBehaviour
                 flipped = false;
                 startTimeLog = Time.time;
                 endMarker1Log.transform.position = startEnd;
+                startMarker1Log.transform.position = startHolder;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }
@@ -68,6 +69,7 @@ public class LogMoverOpposite : MonoBehaviour
                 flipped = true;
                 startTimeLog = Time.time;
                 endMarker1Log.transform.position = startHolder;
+                startMarker1Log.transform.position = startEnd;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }
