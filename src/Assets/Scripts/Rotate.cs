@@ -5,6 +5,6 @@ public class Rotate : MonoBehaviour {
 
     //Simple rotate script with around a vector 3 axis with a multipler of 90 to increase speed
     void Update () {
-        transform.Rotate(new Vector3(0, 1, 0) * 90 * Time.deltaTime);
+        transform.Rotate(Vector3.up * 90 * Time.deltaTime);
 	}
 }
