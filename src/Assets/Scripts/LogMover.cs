@@ -45,8 +45,7 @@ public class LogMover : MonoBehaviour {
         }
         if (flipped == true)
         {
-            Vector3 helper = transform.position;
-            if (helper.x <= endMarker1Log.transform.position.x + 0.01)
+            if (transform.position.x <= endMarker1Log.transform.position.x + 0.01)
             {
                 Debug.Log("reflipped");
                 flipped = false;
@@ -59,8 +58,7 @@ public class LogMover : MonoBehaviour {
 
         if (flipped == false) {
 
-            Vector3 helper = transform.position;
-            if (helper.x >= endMarker1Log.transform.position.x - 0.01)
+            if (transform.position.x >= endMarker1Log.transform.position.x - 0.01)
             {
                 Debug.Log("flipped");
                 flipped = true;
