@@ -5,8 +5,8 @@ public class LogMover : MonoBehaviour {
 	public float speedLog = 1.0F;
     public Transform startMarker1Log;
     public Transform endMarker1Log;
-    Vector3 startHolder;
-    Vector3 startEnd;
+    Vector3 startPosition;
+    Vector3 endPosition;
     private float startTimeLog;
     private float journeyLength1Log;
     public bool flipped;
@@ -14,8 +14,8 @@ public class LogMover : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         flipped = false;
-        startEnd = endMarker1Log.transform.position;
-        startHolder = startMarker1Log.transform.position;
+        endPosition = endMarker1Log.transform.position;
+        startPosition = startMarker1Log.transform.position;
         // Keep a note of the time the movement started.
         startTimeLog = Time.time;
 
@@ -50,8 +50,8 @@ public class LogMover : MonoBehaviour {
                 Debug.Log("reflipped");
                 flipped = false;
                 startTimeLog = Time.time;
-                endMarker1Log.transform.position = startEnd;
-                startMarker1Log.transform.position = startHolder;
+                endMarker1Log.transform.position = endPosition;
+                startMarker1Log.transform.position = startPosition;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }
@@ -63,8 +63,8 @@ public class LogMover : MonoBehaviour {
                 Debug.Log("flipped");
                 flipped = true;
                 startTimeLog = Time.time;
-                endMarker1Log.transform.position = startHolder;
-                startMarker1Log.transform.position = startEnd;
+                endMarker1Log.transform.position = startPosition;
+                startMarker1Log.transform.position = endPosition;
                 journeyLength1Log = Vector3.Distance(startMarker1Log.position, endMarker1Log.position);
             }
         }
